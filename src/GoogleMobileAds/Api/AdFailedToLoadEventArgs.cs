@@ -1,0 +1,12 @@
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Event data holding the message of a failed ad load.
+    /// </summary>
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class parentParticles : MonoBehaviour
+{
+    public Material[] fleeks;
+    public float changeTiming;
+    void Start()
+    {
+        // Picks a random fleeks material every changeTiming seconds, starting immediately.
+        InvokeRepeating("ChnageMaterial", 0, changeTiming);
+    }
+    void ChnageMaterial()
+    {
+        GetComponent<ParticleSystem>().GetComponent<Renderer>().material = fleeks[Random.Range(0, fleeks.Length)];
+    }
+}
