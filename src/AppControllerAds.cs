@@ -1,0 +1,3 @@
+public class AppControllerAds {
+	public static bool isAdmobIntLoading, isAdMobBannerShowing, PutOffLogs;
+}
