@@ -102,6 +102,7 @@ public class AppearDisappearSpirite : MonoBehaviour
     void Update()
     {
         //Detect mouse down on this sprite
+        touchPos = Utility.getPositionVector2();
         if (Utility.isTouched())
         {
             if (Utility.getTouched_Phase2D(0) == TouchPhase.Began)

@@ -21,7 +21,17 @@ public class escapeScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			if (isMainMenu)
+			{
+				exitDialogue.SetActive(true);
+			}
+			else
+			{
+				fadePanelScript.LoadLevel(levelNum);
+			}
+		}
 	}
     
 }

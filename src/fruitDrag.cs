@@ -64,8 +64,8 @@ public class fruitDrag : MonoBehaviour {
                 gameObject.GetComponent<Transform>().position = new Vector3((Utality.getPositionVector2().x + offset.x), Utality.getPositionVector2().y + offset.y, 90);
                 
 
-                // A left slice only fills Lfruit and a right slice only fills Rfruit. Both use
-                // LfruitSpr.
+                // A left slice only fills Lfruit, with LfruitSpr, and a right slice only fills Rfruit,
+                // with RfruitSpr.
                 if (GetComponent<Collider2D>().bounds.Intersects(Lfruit.GetComponent<Collider2D>().bounds ) && isLeftFruit)
                 {
                     // The dragged slice hides itself once applied but still returns to its start.
@@ -78,7 +78,7 @@ public class fruitDrag : MonoBehaviour {
                 {
                     GetComponent<SpriteRenderer>().enabled = false;
                     Rfruit.GetComponent<SpriteRenderer>().enabled = true;
-                    Rfruit.GetComponent<SpriteRenderer>().sprite = LfruitSpr;
+                    Rfruit.GetComponent<SpriteRenderer>().sprite = RfruitSpr;
                     isRight = true;
                 }
                

@@ -32,6 +32,10 @@ public class lipsFunction : MonoBehaviour
                 }
             }
         }
+        else
+        {
+            FillColorAlpha();
+        }
     }
 
     void LipsticckShine()

@@ -157,6 +157,7 @@ public class neewColoring : MonoBehaviour
 
     void Update()
     {        
+        touchPos = Utility.getPositionVector2();
         if (Utility.isTouched() && paintbrushdrag.iscolor)
         {
             if (Utility.getTouched_Phase2D() == TouchPhase.Moved && workOn == WORK_ON.DRAG)

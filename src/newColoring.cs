@@ -184,6 +184,8 @@ public class newColoring : MonoBehaviour
 	}
 	void servicesOnClick()
 	{
+		nibScreenPosition = Camera.main.WorldToScreenPoint(nibObject.transform.position);
+		EatIt(nibScreenPosition);
 	}
 	/// <summary>
 	/// Interpolates between the last and current nib positions so a fast drag leaves a continuous
