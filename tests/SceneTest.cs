@@ -26,6 +26,7 @@ public abstract class SceneTest
         var camera = Make("Main Camera", 0, 0);
         camera.transform.position = new Vector3(0, 0, -10);
         camera.AddComponent<Camera>();
+        Object.DontDestroyOnLoad(camera);
     }
 
     /// <summary>An object at (x, y); with a size it gets a box collider and a sprite renderer.</summary>

@@ -61,6 +61,8 @@ namespace UnityEngine
             invokes.Clear();
             coroutines.Clear();
             Time.time = 0;
+            Screen.width = 720;
+            Screen.height = 1280;
             Input.held = false;
             Input.BeginFrame();
             PlayerPrefs.values.Clear();
