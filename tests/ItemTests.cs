@@ -8,10 +8,11 @@ using Xunit;
 /// </summary>
 public class ItemTests : SceneTest
 {
-    readonly GameObject noNet = Make("NoNet", 0, 0);
+    readonly GameObject noNet;
 
     public ItemTests()
     {
+        noNet = Make("NoNet", 0, 0);
         noNet.SetActive(false);
         Script<GoogleMobileAdsDemoScript>(Make("AdMob", 0, 0));
         var holder = Make("CrossPromotion", 0, 0);
