@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK: an ad service that is not rebuilt. A load succeeds at
-// once, offline; showing is recorded. The mediation clients are empty singletons.
+// once, offline; an interstitial counts its shows for the host to read. The mediation clients are
+// empty singletons.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -49,12 +50,10 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        /// <summary>Whether it is on screen, for the host to read.</summary>
-        public bool visible { get; private set; }
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-        public void LoadAd(AdRequest request) => visible = true;
-        public void Show() => visible = true;
-        public void Hide() => visible = false;
+        public void LoadAd(AdRequest request) { }
+        public void Show() { }
+        public void Hide() { }
     }
 }
 

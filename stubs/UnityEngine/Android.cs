@@ -12,7 +12,7 @@ namespace UnityEngine
         /// <summary>Intents given to startActivity, for the host to read.</summary>
         public static readonly List<AndroidJavaObject> startedActivities = new List<AndroidJavaObject>();
 
-        public string className { get; }
+        private readonly string className;
         public string action { get; private set; }
         public string type { get; private set; }
         public string data { get; private set; }

@@ -6,14 +6,13 @@ namespace UnityEngine
 {
     public abstract class Collider2D : Behaviour
     {
-        public Vector2 offset;
         public abstract Bounds bounds { get; }
     }
 
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
-        public override Bounds bounds => new Bounds(new Vector3(transform.position.x + offset.x, transform.position.y + offset.y, 0), size);
+        public override Bounds bounds => new Bounds(new Vector3(transform.position.x, transform.position.y, 0), size);
     }
 
     public static class Physics2D

@@ -7,7 +7,7 @@ using System.Net.Http;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -71,9 +71,7 @@ namespace UnityEngine
     /// <summary>Loads the whole URL when made, so it is done by the next frame.</summary>
     public class WWW : CustomYieldInstruction
     {
-        public byte[] bytes { get; }
-        public string error { get; }
-        public bool isDone => true;
+        private readonly byte[] bytes;
 
         public WWW(string url)
         {
@@ -82,7 +80,7 @@ namespace UnityEngine
                 bytes = url.StartsWith("file://") ? File.ReadAllBytes(new System.Uri(url).LocalPath)
                     : new HttpClient().GetByteArrayAsync(url).GetAwaiter().GetResult();
             }
-            catch (System.Exception e) { error = e.Message; bytes = new byte[0]; }
+            catch (System.Exception) { bytes = new byte[0]; }
         }
 
         /// <summary>Replaces the texture's size and pixels with the decoded image, bottom row first.</summary>
