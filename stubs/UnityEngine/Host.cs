@@ -25,7 +25,7 @@ namespace UnityEngine
                 Input.BeginFrame();
                 Time.time += Time.deltaTime;
                 Time.frameCount++;
-                var scripts = GameObject.all.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).ToList();
+                var scripts = GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
                 foreach (var s in scripts)
                     if (s.isActiveAndEnabled && s.awoken && !s.startRan) { s.startRan = true; s.Send("Start"); }
                 foreach (var s in scripts)
