@@ -9,7 +9,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	public static GoogleMobileAdsDemoScript adMob;
 	public string interstitialAdUnitId, bannerAdUnitId;
 	public InterstitialAd interstitial;
-	BannerView bannerView;
+	internal BannerView bannerView;
 
 	void Awake () {
 		adMob = this;
@@ -47,6 +47,5 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		if (bannerView != null) {
 			bannerView.Hide ();
 		}
-		AppControllerAds.isAdMobBannerShowing = false;
 	}
 }

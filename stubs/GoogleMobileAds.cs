@@ -50,10 +50,12 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
+        /// <summary>Whether it is on screen, for the host to read.</summary>
+        public bool shown { get; private set; }
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) { }
-        public void Show() { }
-        public void Hide() { }
+        public void Show() => shown = true;
+        public void Hide() => shown = false;
     }
 }
 

@@ -167,7 +167,7 @@ public class AdsTests : SceneTest
     }
 
     [Fact]
-    public void AdMobShowsRequestsAgainAndKeepsItsFlags()
+    public void AdMobShowsRequestsAgainAndItsBannerComesBackAfterTheOwnInterstitial()
     {
         var adMob = GoogleMobileAdsDemoScript.adMob;
         var first = adMob.interstitial;
@@ -179,9 +179,21 @@ public class AdsTests : SceneTest
         Assert.NotSame(first, adMob.interstitial);
         Assert.True(adMob.interstitial.IsLoaded());
 
+        promotion.RequestBanner();
+        Host.Frame(2);
+        Assert.True(promotion.BannerIsLoaded());
         adMob.ShowAdmobBanner();
-        Assert.True(AppControllerAds.isAdMobBannerShowing);
-        adMob.HideAdmobBanner();
-        Assert.False(AppControllerAds.isAdMobBannerShowing);
+        PlayerPrefs.SetString("CPF", "true");
+        promotion.RequestInterstitial();
+        foreach (var close in new Action[] { promotion.CancelInterstitial, promotion.ClickInterstitial })
+        {
+            promotion.ShowInterstitial();
+            Assert.False(adMob.bannerView.shown);
+            Assert.False(banner.activeSelf);
+            close();
+            Assert.True(adMob.bannerView.shown);
+            Assert.True(AppControllerAds.isAdMobBannerShowing);
+            Assert.False(banner.activeSelf);
+        }
     }
 }
