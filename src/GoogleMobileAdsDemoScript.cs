@@ -3,7 +3,8 @@ using GoogleMobileAds.Api;
 
 /// <summary>
 /// The AdMob component on the object named "AdMob": one interstitial, requested again after each
-/// show, and a banner. AppControllerAds' flags follow what it did.
+/// show, and a banner. isAdmobIntLoading follows the interstitial's load; isAdMobBannerShowing marks
+/// the banner as the one in use, so hiding it while an own interstitial covers the screen leaves it.
 /// </summary>
 public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	public static GoogleMobileAdsDemoScript adMob;
