@@ -94,7 +94,11 @@ public class AppearDisappearSpirite : MonoBehaviour
         // The renderer now shows the copy, with pivot at the centre and 100 pixels per unit. The
         // original texture is never written.
         GetComponent<SpriteRenderer>().sprite = Sprite.Create(maskedSpriteTexture, originalSprite.rect, new Vector2(0.5f, 0.5f), 100f);
-        Alphareading();
+        // Only APPEAR starts invisible; DISAPPEAR starts from the visible copy and erases it.
+        if (action == ACTION.APPEAR)
+        {
+            Alphareading();
+        }
     }
 
     bool detected = false;
@@ -168,7 +172,7 @@ public class AppearDisappearSpirite : MonoBehaviour
                     {
                         // Centres the brush on the touch. For example, with an offset of 100 and a
                         // 32-wide brush, i = 0 lands on 84.
-                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mausoffset.x) - dummyTexture.width / 2 + i), (AppController.getRWidth(mausoffset.y) - dummyTexture.height / 2 + j));
+                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mausoffset.x) - dummyTexture.width / 2 + i), (AppController.getRHeight(mausoffset.y) - dummyTexture.height / 2 + j));
                         // Only fully opaque brush pixels paint; semi-transparent ones are skipped.
                         if (dummyTexture.GetPixel(i, j).a == 1)
                         {
@@ -203,13 +207,13 @@ public class AppearDisappearSpirite : MonoBehaviour
                 maskedSpriteTexture.Apply();
                 break;
             case ACTION.DISAPPEAR:
-                mausoffset = new Vector2(touchPos.x, touchPos.y);
+                mausoffset = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
 
                 for (int i = 0; i < dummyTexture.width; i++)
                 {
                     for (int j = 0; j < dummyTexture.height; j++)
                     {
-                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mausoffset.x) - dummyTexture.width / 2 + i), (AppController.getRWidth(mausoffset.y) - dummyTexture.height / 2 + j));
+                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mausoffset.x) - dummyTexture.width / 2 + i), (AppController.getRHeight(mausoffset.y) - dummyTexture.height / 2 + j));
                         if (dummyTexture.GetPixel(i, j).a == 1)
                         {
                             if ((newTextVector.x < maskedSpriteTexture.width && newTextVector.x > 0) && (newTextVector.y < maskedSpriteTexture.height && newTextVector.y > 0))

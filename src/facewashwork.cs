@@ -12,6 +12,8 @@ public class facewashwork : MonoBehaviour {
    
 	// Use this for initialization
 	void Start () {
+		// The shared count starts again with the scene, so a replay washes the mask anew.
+		count = 0;
 	     
        
 	}
@@ -30,8 +32,8 @@ public class facewashwork : MonoBehaviour {
 			if (GetComponent<SpriteRenderer> ().enabled && AppController.soapcolor!=null ) {
 				GetComponent<Animator> ().SetBool ("out", true);
 				// Counts frames, not washes: each frame of shower overlap on a visible mask adds
-				// one, so the mask hides after eight such frames. The count is static and never
-				// reset here.
+				// one, so the mask hides after eight such frames. The count is static, shared by
+				// the mask's pieces, and reset at Start.
 				count++;
 
 			}

@@ -144,6 +144,7 @@ public class neewColoring : MonoBehaviour
 	public void CreateDummySprite()
 	{
 		originalSprite = this.GetComponent<SpriteRenderer>().sprite;
+		Texture2D previousTexture = maskedSpriteTexture;
 		int tW = originalSpriteTexture.width;
 		int tH = originalSpriteTexture.height;
 
@@ -152,7 +153,20 @@ public class neewColoring : MonoBehaviour
 		maskedSpriteTexture.SetPixels(pix);
 		maskedSpriteTexture.Apply();
 		this.GetComponent<SpriteRenderer>().sprite = Sprite.Create(maskedSpriteTexture, originalSprite.rect, new Vector2(0.5f, 0.5f), 100);
-        Alphareading();
+		// The copy an earlier enable made, and its sprite, are released now that the new one shows.
+		if (previousTexture != null)
+		{
+			if (originalSprite.texture == previousTexture)
+			{
+				Destroy(originalSprite);
+			}
+			Destroy(previousTexture);
+		}
+        // Only APPEAR starts invisible; DISAPPEAR starts from the visible copy and erases it.
+        if (action == ACTION.APPEAR)
+        {
+            Alphareading();
+        }
     }
 
     void Update()
@@ -324,11 +338,11 @@ public class neewColoring : MonoBehaviour
         {
             case ACTION.APPEAR:
                 // Touch offset from the sprite's bottom-left, mapped to texture pixels by
-                // AppController.getRWidth on both axes.
+                // AppController.getRWidth and getRHeight.
                 Vector2 pixelPos = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
                 // Centres the brush on the touch: a 64-wide brush at x 200 covers 168 to 232.
-                Vector2 middlePixel = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width/2, AppController.getRWidth(pixelPos.y) - brushTexture.height/2);
-                Vector2 EndPixel = new Vector2(AppController.getRWidth(pixelPos.x) + brushTexture.width / 2, AppController.getRWidth(pixelPos.y) + brushTexture.height / 2);
+                Vector2 middlePixel = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width/2, AppController.getRHeight(pixelPos.y) - brushTexture.height/2);
+                Vector2 EndPixel = new Vector2(AppController.getRWidth(pixelPos.x) + brushTexture.width / 2, AppController.getRHeight(pixelPos.y) + brushTexture.height / 2);
 
 
                 int startX = Mathf.RoundToInt(middlePixel.x);
@@ -355,6 +369,11 @@ public class neewColoring : MonoBehaviour
                 // covered: brush columns 10 to 63.
                 int controlEndXX = controlEndX - controlX;
                 int controlEndYY = controlEndY - controlY;
+                // A brush wholly outside the texture, over the collider's margin, paints nothing.
+                if (controlEndXX <= 0 || controlEndYY <= 0)
+                {
+                    break;
+                }
 
                 // New Color entries are (0,0,0,0), so in remover mode with isColor set, the brush
                 // area is written as transparent black.
@@ -414,7 +433,7 @@ public class neewColoring : MonoBehaviour
 #region
                     for (int j = 0; j < brushTexture.height; j++)
                         {
-                            Vector2 s = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width / 2 + i, AppController.getRWidth(pixelPos.y) - brushTexture.height / 2 + j);
+                            Vector2 s = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width / 2 + i, AppController.getRHeight(pixelPos.y) - brushTexture.height / 2 + j);
 
                             // Only brush pixels with alpha exactly 1 take effect, and the test
                             // excludes row and column 0.
@@ -466,7 +485,7 @@ public class neewColoring : MonoBehaviour
                     #region
                     for (int j = 0; j < brushTexture.height; j++)
                     {
-                        Vector2 s = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width / 2 + i, AppController.getRWidth(pixelPos.y) - brushTexture.height / 2 + j);
+                        Vector2 s = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width / 2 + i, AppController.getRHeight(pixelPos.y) - brushTexture.height / 2 + j);
 
                         if (brushTextureColor[i,j].a == 1f && s.x < maskedSpriteTexture.width && s.x > 0 && s.y < maskedSpriteTexture.height && s.y > 0)
                         {
@@ -495,7 +514,7 @@ public class neewColoring : MonoBehaviour
 #region
                     for (int j = 0; j < brushTexture.height; j++)
                     {
-                        Vector2 s = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width / 2 + i, AppController.getRWidth(pixelPos.y) - brushTexture.height / 2 + j);
+                        Vector2 s = new Vector2(AppController.getRWidth(pixelPos.x) - brushTexture.width / 2 + i, AppController.getRHeight(pixelPos.y) - brushTexture.height / 2 + j);
 
                         if (brushTexture.GetPixel(i, j).a == 1f && s.x < maskedSpriteTexture.width && s.x > 0f && s.y < maskedSpriteTexture.height && s.y > 0f)
                         {

@@ -130,6 +130,7 @@ public class newColoring : MonoBehaviour
 	{
 
 		originalSprite = GetComponent<SpriteRenderer>().sprite;
+		Texture2D previousTexture = maskedSpriteTexture;
 
 		int WperPixels = originalSpriteTexture.width;
 		int HperPixels = originalSpriteTexture.height;
@@ -144,9 +145,21 @@ public class newColoring : MonoBehaviour
 		GetComponent<SpriteRenderer>().sprite = Sprite.Create
 				(maskedSpriteTexture, originalSprite.rect,
 				new Vector2(0.5f, 0.5f), 100);
-		// Must run after the new sprite is assigned, so the picture shows fully transparent on the
-		// first frame.
-		Alphareading();
+		// The copy an earlier enable made, and its sprite, are released now that the new one shows.
+		if (previousTexture != null)
+		{
+			if (originalSprite.texture == previousTexture)
+			{
+				Destroy(originalSprite);
+			}
+			Destroy(previousTexture);
+		}
+		// Must run after the new sprite is assigned, so an APPEAR picture shows fully transparent
+		// on the first frame; DISAPPEAR starts from the visible copy and erases it.
+		if (action == ACTION.APPEAR)
+		{
+			Alphareading();
+		}
 	}
 
 	/// <summary>
@@ -308,7 +321,7 @@ public class newColoring : MonoBehaviour
 				{
 					for (int x = 0; x < brushTexture.height; x++)
 					{
-						Vector2 pixelPoint2 = new Vector2((AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2) + y, (AppController.getRWidth(pixelUV2.y) - brushTexture.height / 2) + x);
+						Vector2 pixelPoint2 = new Vector2((AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2) + y, (AppController.getRHeight(pixelUV2.y) - brushTexture.height / 2) + x);
 						if (brushTextureColor[y, x].a == 1 && pixelPoint2.x < maskedSpriteTexture.width && pixelPoint2.x > 0 && pixelPoint2.y < maskedSpriteTexture.height && pixelPoint2.y > 0)
 						{
 							if (!isMaskColor)
@@ -335,7 +348,7 @@ public class newColoring : MonoBehaviour
 				{
 					for (int x = 0; x < brushTexture.height; x++)
 					{
-						Vector2 pixelPoint2 = new Vector2((AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2) + y, (AppController.getRWidth(pixelUV2.y) - brushTexture.height / 2) + x);
+						Vector2 pixelPoint2 = new Vector2((AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2) + y, (AppController.getRHeight(pixelUV2.y) - brushTexture.height / 2) + x);
 						if (brushTexture.GetPixel(y, x).a == 1 && pixelPoint2.x < maskedSpriteTexture.width && pixelPoint2.x > 0 && pixelPoint2.y < maskedSpriteTexture.height && pixelPoint2.y > 0)
 						{
 							if (!isMaskColor)
@@ -392,7 +405,7 @@ public class newColoring : MonoBehaviour
 
 				// Brush is centred on the touch: the top-left offset is half the brush size.
 				var X1 = AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2;
-				var Y1 = AppController.getRWidth(pixelUV2.y) - brushTexture.height / 2;
+				var Y1 = AppController.getRHeight(pixelUV2.y) - brushTexture.height / 2;
 
 				var pixelPointStart = new Vector2(Mathf.RoundToInt(X1), Mathf.RoundToInt(Y1));
 
@@ -416,6 +429,11 @@ public class newColoring : MonoBehaviour
 				int yDisplay = pY_Out - pY;//先為0
 				int pixelEndX = p1X_Out - pX_Out;
 				int pixelEndY = p1Y_Out - pY_Out;
+				// A brush wholly outside the texture, over the collider's margin, paints nothing.
+				if (pixelEndX <= 0 || pixelEndY <= 0)
+				{
+					break;
+				}
 
 
 				Color[] pixels = new Color[pixelEndX * pixelEndY];
@@ -447,7 +465,7 @@ public class newColoring : MonoBehaviour
 				{
 					for (int x = 0; x < brushTexture.height; x++)
 					{
-						Vector2 pixelPoint2 = new Vector2((AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2) + y, (AppController.getRWidth(pixelUV2.y) - brushTexture.height / 2) + x);
+						Vector2 pixelPoint2 = new Vector2((AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2) + y, (AppController.getRHeight(pixelUV2.y) - brushTexture.height / 2) + x);
 						// Only fully opaque brush pixels (alpha exactly 1) have any effect.
 						if (brushTexture.GetPixel(y, x).a == 1 && pixelPoint2.x < maskedSpriteTexture.width && pixelPoint2.x > 0 && pixelPoint2.y < maskedSpriteTexture.height && pixelPoint2.y > 0)
 						{

@@ -75,6 +75,12 @@ public class DragToolTests : SceneTest
         Assert.False(drops.activeSelf);
         AssertAt(3, 1, shower);
         Assert.True(panel.GetComponent<ScrollRect>().enabled);
+
+        // A replayed scene makes its mask anew, and the new mask waits for its own wash.
+        var replayMask = Make("Mask", 0, 0);
+        Script<facewashwork>(Make("Piece", 0, 1, 1, 1, replayMask), f => { f.soap = soap; f.shower = spray; f.mask = replayMask; f.waterDrop = water; });
+        Host.Frame();
+        Assert.True(replayMask.activeSelf);
     }
 
     [Fact]

@@ -216,6 +216,37 @@ public class PaintingTests : SceneTest
     }
 
     [Fact]
+    public void FreePaintingPastThePicturesEdgeOnATallerScreenPaintsUnderThePointer()
+    {
+        Screen.height = 1440;
+        var picture = Picture(false);
+        picture.GetComponent<BoxCollider2D>().size = new Vector2(3, 1);
+        BrushStroke(1.9f, 2.1f, 2.3f);
+        Assert.Equal(Red, Shown(picture).GetPixel(195, 47));
+        Assert.Equal(0, Shown(picture).GetPixel(195, 57).a);
+    }
+
+    [Fact]
+    public void OnATallerScreenStrokesLandUnderTheNibAndADisappearCanvasStartsShown()
+    {
+        Screen.height = 1440;
+        var reveal = Canvas(newColoring.WORK_ON.DRAG, Red);
+        reveal.GetComponent<BoxCollider2D>().size = new Vector2(3, 1);
+        var eraseGo = Make("Erase", 5, 2, 2, 1);
+        eraseGo.GetComponent<SpriteRenderer>().sprite = SpriteOf(Filled(200, 100, Red));
+        var erase = Script<newColoring>(eraseGo, c => { c.brushTexture = brush; c.originalSpriteTexture = Filled(200, 100, Red); c.workOn = newColoring.WORK_ON.DRAG; c.action = newColoring.ACTION.DISAPPEAR; });
+        var nib = Make("Nib", 0, 0);
+        reveal.setPaintServicesOn(false, nib);
+        erase.setPaintServicesOn(false, nib);
+        Stroke(nib, 1.9f, 1.9f, 2.3f, 4.5f);
+        Assert.Equal(Red, Shown(reveal).GetPixel(195, 47));
+        Assert.Equal(0, Shown(reveal).GetPixel(195, 57).a);
+        Assert.Equal(0, Shown(erase).GetPixel(50, 47).a);
+        Assert.Equal(Red, Shown(erase).GetPixel(50, 57));
+        Assert.Equal(Red, Shown(erase).GetPixel(150, 50));
+    }
+
+    [Fact]
     public void RemoverErasesWhatPaintingRevealed()
     {
         var canvas = Canvas(newColoring.WORK_ON.DRAG, Red);
@@ -262,5 +293,27 @@ public class PaintingTests : SceneTest
         Pointer(2.6f, 3, true);
         Assert.Equal(Red, shown.GetPixel(160, 50));
         Assert.Equal(0, shown.GetPixel(150, 50).a);
+    }
+
+    [Fact]
+    public void OnATallerScreenTheBrushLandsUnderThePressAndDisappearErasesAShownSprite()
+    {
+        Texture2D Sprite(AppearDisappearSpirite.ACTION action, float y)
+        {
+            var go = Make("Sprite", 2, y, 2, 1);
+            go.GetComponent<SpriteRenderer>().sprite = SpriteOf(Filled(200, 100, Red));
+            Script<AppearDisappearSpirite>(go, a => { a.dummyTexture = brush; a.action = action; a.workOn = AppearDisappearSpirite.WORK_ON.CLICK; });
+            return Shown(go.transform);
+        }
+        Screen.height = 1440;
+        Texture2D appear = Sprite(AppearDisappearSpirite.ACTION.APPEAR, 3), disappear = Sprite(AppearDisappearSpirite.ACTION.DISAPPEAR, 0);
+        Assert.Equal(Red, disappear.GetPixel(50, 50));
+        Tap(1.5f, 3);
+        Tap(1.5f, 0);
+        Assert.Equal(Red, appear.GetPixel(50, 47));
+        Assert.Equal(0, appear.GetPixel(50, 57).a);
+        Assert.Equal(0, disappear.GetPixel(50, 47).a);
+        Assert.Equal(Red, disappear.GetPixel(50, 57));
+        Assert.Equal(Red, disappear.GetPixel(150, 50));
     }
 }
