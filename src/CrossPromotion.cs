@@ -382,7 +382,14 @@ public class CrossPromotion : MonoBehaviour
         Texture2D texture = new Texture2D(1, 1);
         WWW www = new WWW(url);
         yield return www;
+        // A failed download leaves the banner unloaded instead of showing an error image.
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            www.Dispose();
+            yield break;
+        }
         www.LoadImageIntoTexture(texture);
+        www.Dispose();
         LoadedBanner = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 
         if (!AppControllerAds.PutOffLogs)
@@ -511,6 +518,9 @@ public class CrossPromotion : MonoBehaviour
         }
 
 
+        // RequestBanner steps the index forward, so it is stepped back to reach the app that
+        // moved into the removed slot.
+        bannerlinkNumber--;
         RequestBanner();
         Debug.Log("Updating Banner list" + bannerLinks.Count);
     }

@@ -8,12 +8,12 @@ public class mainMenuSound : MonoBehaviour
 
 	void OnEnable()
 	{
-        if (AppController.isMusic == true && GetComponent<AudioSource>().isPlaying == false)
+        if (AppController.isMusic == true && GetComponent<AudioSource>().isPlaying == false && (instance == null || instance == this))
 		{
 			GetComponent<AudioSource>().Play();
 		}
-        // Play runs before this check, so a duplicate may start, then be destroyed; the first
-        // survives scene loads.
+        // Only the first plays; a duplicate is destroyed without playing, and the first survives
+        // scene loads.
         if (instance != null && instance != this)
             Destroy(gameObject);
         else

@@ -72,6 +72,8 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction
     {
         private readonly byte[] bytes;
+        /// <summary>Null when the URL was read, else why it was not.</summary>
+        public string error { get; }
 
         public WWW(string url)
         {
@@ -80,8 +82,10 @@ namespace UnityEngine
                 bytes = url.StartsWith("file://") ? File.ReadAllBytes(new System.Uri(url).LocalPath)
                     : new HttpClient().GetByteArrayAsync(url).GetAwaiter().GetResult();
             }
-            catch (System.Exception) { bytes = new byte[0]; }
+            catch (System.Exception e) { bytes = new byte[0]; error = e.Message; }
         }
+
+        public void Dispose() { }
 
         /// <summary>Replaces the texture's size and pixels with the decoded image, bottom row first.</summary>
         public void LoadImageIntoTexture(Texture2D texture)
