@@ -43,8 +43,3 @@ public class Utility {
 		return false;
 	}
 }
-
-/// <summary>
-/// The same helpers under the second spelling that some drag scripts use.
-/// </summary>
-public class Utality : Utility { }

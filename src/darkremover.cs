@@ -36,17 +36,17 @@ public class darkremover : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (Utality.isTouched())
+        if (Utility.isTouched())
         {
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Began)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Began)
             {
                 // Only a touch that begins on this collider starts a drag, and only when no other
                 // instance is already active.
-                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utality.getPositionVector2()) && !isFirstTime)
+                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utility.getPositionVector2()) && !isFirstTime)
                 {
                     // The extra 1 on y keeps the object one unit above the finger, so it stays
                     // visible while dragged.
-                    offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y + 1);
+                    offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y + 1);
                     if (!isFirstTime)
                     {
                         initialPosition = transform.position;
@@ -69,7 +69,7 @@ public class darkremover : MonoBehaviour {
             if (detected)
             {
                 // Z is forced to 90 for the whole drag.
-                gameObject.GetComponent<Transform>().position = new Vector3(Utality.getPositionVector2().x + offset.x, Utality.getPositionVector2().y + offset.y, 90);
+                gameObject.GetComponent<Transform>().position = new Vector3(Utility.getPositionVector2().x + offset.x, Utility.getPositionVector2().y + offset.y, 90);
 
                 isdragged = true;
                 if (mycol.GetComponent<Collider2D>().bounds.Intersects(left.GetComponent<Collider2D>().bounds))
@@ -93,7 +93,7 @@ public class darkremover : MonoBehaviour {
 
 
             }
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
             {
                 isremovertouchLeft = false;
                 isremovertouchRight = false;

@@ -36,14 +36,14 @@ public class drag : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (Utality.isTouched())
+        if (Utility.isTouched())
         {
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Began)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Began)
             {
-                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utality.getPositionVector2()) && (!notfirsttime))
+                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utility.getPositionVector2()) && (!notfirsttime))
                 {
                     // The added 1 on y keeps the object above the finger.
-                    offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y + 1);
+                    offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y + 1);
                     if (!notfirsttime)
                     {
                         initialPosition = transform.position;
@@ -70,11 +70,11 @@ public class drag : MonoBehaviour {
             {
                 // Keeps the object's own z while it is dragged, although the return slide sets z
                 // to 90.
-                gameObject.GetComponent<Transform>().position = new Vector3(Utality.getPositionVector2().x + offset.x, Utality.getPositionVector2().y + offset.y,GetComponent<Transform>().position.z);
+                gameObject.GetComponent<Transform>().position = new Vector3(Utility.getPositionVector2().x + offset.x, Utility.getPositionVector2().y + offset.y,GetComponent<Transform>().position.z);
                 isdragged = true;
 
             }
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
             {
                 detected = false;
                 if (isSpa == true)

@@ -28,10 +28,10 @@ public class eyelashesWork : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Touches are ignored while cross.isDb is true.
-		if (Utality.isTouched()&&!cross.isDb) {
-			if (Utality.getTouched_Phase2D (0) == TouchPhase.Began) {
-				if (GetComponent<Collider2D> () == Physics2D.OverlapPoint (Utality.getPositionVector2 ()) && (!notfirsttime)) {
-					offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y );
+		if (Utility.isTouched()&&!cross.isDb) {
+			if (Utility.getTouched_Phase2D (0) == TouchPhase.Began) {
+				if (GetComponent<Collider2D> () == Physics2D.OverlapPoint (Utility.getPositionVector2 ()) && (!notfirsttime)) {
+					offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y );
 					if (!notfirsttime) {
 						initialPosition = transform.position;
 						notfirsttime = true;
@@ -52,12 +52,12 @@ public class eyelashesWork : MonoBehaviour {
 
 			if (detected) {
 				
-				gameObject.GetComponent<Transform> ().position = new Vector3((Utality.getPositionVector2().x  + offset.x ),Utality.getPositionVector2().y  + offset.y , GetComponent<Transform>().position.z);
+				gameObject.GetComponent<Transform> ().position = new Vector3((Utility.getPositionVector2().x  + offset.x ),Utility.getPositionVector2().y  + offset.y , GetComponent<Transform>().position.z);
 				isdragged = true;
 
 
 			}
-			if (Utality.getTouched_Phase2D (0) == TouchPhase.Ended && detected) {
+			if (Utility.getTouched_Phase2D (0) == TouchPhase.Ended && detected) {
 				detected = false;
 				eyeLash.GetComponent<Collider2D> ().enabled = false;
 				if (isdragged) {

@@ -34,8 +34,8 @@ public class eyeshadowpearl : MonoBehaviour {
 	void Update () {
 		if (Utility.isTouched()&&!cross.isDb) {
 			if (Utility.getTouched_Phase2D (0) == TouchPhase.Began) {
-				if (GetComponent<Collider2D> () == Physics2D.OverlapPoint (Utality.getPositionVector2 ())) {
-					offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y );
+				if (GetComponent<Collider2D> () == Physics2D.OverlapPoint (Utility.getPositionVector2 ())) {
+					offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y );
 					if (!isFirstTime) {
 						initialPosition = transform.position;
 						isFirstTime = true;
@@ -55,14 +55,14 @@ public class eyeshadowpearl : MonoBehaviour {
 				}
 			}
 			if (detected) {
-				gameObject.GetComponent<Transform> ().position = new Vector3((Utality.getPositionVector2().x  + offset.x ),Utality.getPositionVector2().y  + offset.y , GetComponent<Transform>().position.z);
+				gameObject.GetComponent<Transform> ().position = new Vector3((Utility.getPositionVector2().x  + offset.x ),Utility.getPositionVector2().y  + offset.y , GetComponent<Transform>().position.z);
 				isdragged = true;
 				// Sets a global flag that other scripts can read while this object is being
 				// dragged.
 				AppController.isRemover = true;
 
 			}
-			if (Utality.getTouched_Phase2D (0) == TouchPhase.Ended && detected) {
+			if (Utility.getTouched_Phase2D (0) == TouchPhase.Ended && detected) {
 				detected = false;
 				AppController.isRemover = false;
 				myobj2.GetComponent<newColoring>().setPaintServicesOff();

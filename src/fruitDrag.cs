@@ -31,14 +31,14 @@ public class fruitDrag : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-        if (Utality.isTouched())
+        if (Utility.isTouched())
         {
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Began)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Began)
             {
-                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utality.getPositionVector2()) && (!myfirstTime))
+                if (GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utility.getPositionVector2()) && (!myfirstTime))
                 {
                     // Keeps the slice 0.8 units above the finger.
-                    offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y + .8f);
+                    offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y + .8f);
                     if (!myfirstTime)
                     {
                         initialPosition = transform.position;
@@ -61,7 +61,7 @@ public class fruitDrag : MonoBehaviour {
             if (detected)
             {
 
-                gameObject.GetComponent<Transform>().position = new Vector3((Utality.getPositionVector2().x + offset.x), Utality.getPositionVector2().y + offset.y, 90);
+                gameObject.GetComponent<Transform>().position = new Vector3((Utility.getPositionVector2().x + offset.x), Utility.getPositionVector2().y + offset.y, 90);
                 
 
                 // A left slice only fills Lfruit, with LfruitSpr, and a right slice only fills Rfruit,
@@ -88,7 +88,7 @@ public class fruitDrag : MonoBehaviour {
 				isdragged = true;
 
             }
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
             {
                 detected = false;
                 if ((!isLeft && !isRight) && (isSpa) )

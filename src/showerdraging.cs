@@ -31,14 +31,14 @@ public class showerdraging : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (Utality.isTouched()) {
+		if (Utility.isTouched()) {
             // A drag starts only on a touch that begins over this collider while no shower drag is
             // active.
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Began&&!isfirstTime && GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utality.getPositionVector2()))
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Began&&!isfirstTime && GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utility.getPositionVector2()))
             {
                 // Keeps the grab point under the finger, raised by one unit so the tool sits above
                 // the touch.
-                offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y + 1);
+                offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y + 1);
 
                 if (!isfirstTime)
                 {
@@ -61,7 +61,7 @@ public class showerdraging : MonoBehaviour {
 			
 			if (detected)
             {
-                gameObject.GetComponent<Transform>().position = new Vector3(Utality.getPositionVector2().x + offset.x, Utality.getPositionVector2().y + offset.y, GetComponent<Transform>().position.z);
+                gameObject.GetComponent<Transform>().position = new Vector3(Utility.getPositionVector2().x + offset.x, Utility.getPositionVector2().y + offset.y, GetComponent<Transform>().position.z);
                 isdragged = true;
                // The water appears only while overlapping colormask. mask stays hidden after the
                // overlap ends.
@@ -72,7 +72,7 @@ public class showerdraging : MonoBehaviour {
 
                 }
 			}
-			if(Utality.getTouched_Phase2D(0)==TouchPhase.Ended && detected)
+			if(Utility.getTouched_Phase2D(0)==TouchPhase.Ended && detected)
             {
                 particles.SetActive(false);
                 paintbrushdrag.iscolor = false;

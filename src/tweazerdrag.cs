@@ -34,14 +34,14 @@ public class tweazerdrag : MonoBehaviour
     void Update()
     {
 
-        if (Utality.isTouched())
+        if (Utility.isTouched())
         {
             // A drag starts only on a touch that begins over this collider.
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Began && !isFirstTime && GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utality.getPositionVector2()))
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Began && !isFirstTime && GetComponent<Collider2D>() == Physics2D.OverlapPoint(Utility.getPositionVector2()))
             {
                 // Keeps the grab point under the finger, raised by one unit so the tweezer sits
                 // above the touch.
-                offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utality.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utality.getPositionVector2().y + 1);
+                offset = new Vector2(gameObject.GetComponent<Transform>().position.x - Utility.getPositionVector2().x, gameObject.GetComponent<Transform>().position.y - Utility.getPositionVector2().y + 1);
 				if (!isFirstTime) {
 					isFirstTime=true;
 					initialPosition = transform.position;
@@ -59,7 +59,7 @@ public class tweazerdrag : MonoBehaviour
             }
             if (detected)
             {
-                gameObject.GetComponent<Transform>().position = new Vector3(Utality.getPositionVector2().x + offset.x, Utality.getPositionVector2().y + offset.y, GetComponent<Transform>().position.z);
+                gameObject.GetComponent<Transform>().position = new Vector3(Utility.getPositionVector2().x + offset.x, Utility.getPositionVector2().y + offset.y, GetComponent<Transform>().position.z);
                 isdragged = true;
                 // Each eyebrow is deactivated the first time mycol's bounds overlap it. This
                 // script never turns it back on.
@@ -81,7 +81,7 @@ public class tweazerdrag : MonoBehaviour
 
             }
 
-            if (Utality.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
+            if (Utility.getTouched_Phase2D(0) == TouchPhase.Ended && detected)
             {
                 detected = false;
                 panel.GetComponent<ScrollRect>().enabled = true;
