@@ -28,7 +28,7 @@ public class AppearDisappearSpirite : MonoBehaviour
     private Texture2D originalSpriteTexture;
     private Texture2D maskedSpriteTexture;
     private Color color = new Color(0, 0, 0, 0);
-    private Color colorPixel, maskCOlor;
+    private Color colorPixel, maskedPixel;
     private Vector2 rectPositionMin;
     private Vector2 touchPos;
     private int pixelCount = 0;
@@ -50,10 +50,10 @@ public class AppearDisappearSpirite : MonoBehaviour
         switch (action)
         {
             case ACTION.APPEAR:
-                newAlphaVelue = 1;
+                newAlphaValue = 1;
                 break;
             case ACTION.DISAPPEAR:
-                newAlphaVelue = 0;
+                newAlphaValue = 0;
                 break;
         }
     }
@@ -155,7 +155,7 @@ public class AppearDisappearSpirite : MonoBehaviour
         }
     }
 
-    float newAlphaVelue;
+    float newAlphaValue;
     Color maskColor;
     bool isMaskColor;
     void EatIt(Vector2 touchPos)
@@ -165,14 +165,14 @@ public class AppearDisappearSpirite : MonoBehaviour
             case ACTION.APPEAR:
                 // Touch offset from the sprite's corner in screen pixels, converted to reference
                 // units below.
-                Vector2 mausoffset = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
+                Vector2 mouseOffset = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
                 for (int i = 0; i < dummyTexture.width; i++)
                 {
                     for (int j = 0; j < dummyTexture.height; j++)
                     {
                         // Centres the brush on the touch. For example, with an offset of 100 and a
                         // 32-wide brush, i = 0 lands on 84.
-                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mausoffset.x) - dummyTexture.width / 2 + i), (AppController.getRHeight(mausoffset.y) - dummyTexture.height / 2 + j));
+                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mouseOffset.x) - dummyTexture.width / 2 + i), (AppController.getRHeight(mouseOffset.y) - dummyTexture.height / 2 + j));
                         // Only fully opaque brush pixels paint; semi-transparent ones are skipped.
                         if (dummyTexture.GetPixel(i, j).a == 1)
                         {
@@ -182,7 +182,7 @@ public class AppearDisappearSpirite : MonoBehaviour
                                 if (!isMaskColor)
                                 {
                                     colorPixel = originalSpriteTexture.GetPixel(Mathf.CeilToInt(newTextVector.x), Mathf.CeilToInt(newTextVector.y));
-                                    maskCOlor = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(newTextVector.x), Mathf.CeilToInt(newTextVector.y));
+                                    maskedPixel = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(newTextVector.x), Mathf.CeilToInt(newTextVector.y));
 
                                 }
                                 else
@@ -191,7 +191,7 @@ public class AppearDisappearSpirite : MonoBehaviour
                                 }
                                 // Restores an original pixel only if it is visible in the original
                                 // and differs from the copy. pixelCount counts these writes.
-                                if (colorPixel.a != 0 && maskCOlor != colorPixel)
+                                if (colorPixel.a != 0 && maskedPixel != colorPixel)
                                 {
                                     pixelCount++;
                                     maskedSpriteTexture.SetPixel(Mathf.CeilToInt(newTextVector.x), Mathf.CeilToInt(newTextVector.y), colorPixel);
@@ -207,13 +207,13 @@ public class AppearDisappearSpirite : MonoBehaviour
                 maskedSpriteTexture.Apply();
                 break;
             case ACTION.DISAPPEAR:
-                mausoffset = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
+                mouseOffset = new Vector2(touchPos.x - rectPositionMin.x, touchPos.y - rectPositionMin.y);
 
                 for (int i = 0; i < dummyTexture.width; i++)
                 {
                     for (int j = 0; j < dummyTexture.height; j++)
                     {
-                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mausoffset.x) - dummyTexture.width / 2 + i), (AppController.getRHeight(mausoffset.y) - dummyTexture.height / 2 + j));
+                        Vector2 newTextVector = new Vector2((AppController.getRWidth(mouseOffset.x) - dummyTexture.width / 2 + i), (AppController.getRHeight(mouseOffset.y) - dummyTexture.height / 2 + j));
                         if (dummyTexture.GetPixel(i, j).a == 1)
                         {
                             if ((newTextVector.x < maskedSpriteTexture.width && newTextVector.x > 0) && (newTextVector.y < maskedSpriteTexture.height && newTextVector.y > 0))
@@ -228,9 +228,9 @@ public class AppearDisappearSpirite : MonoBehaviour
                                 }
                                 // Writes only pixels whose alpha differs from the target, skipping
                                 // ones already done.
-                                if (colorPixel.a != newAlphaVelue)
+                                if (colorPixel.a != newAlphaValue)
                                 {
-                                    colorPixel.a = newAlphaVelue;
+                                    colorPixel.a = newAlphaValue;
                                     maskedSpriteTexture.SetPixel(Mathf.CeilToInt(newTextVector.x), Mathf.CeilToInt(newTextVector.y), colorPixel);
                                 }
                             }

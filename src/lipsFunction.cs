@@ -28,7 +28,7 @@ public class lipsFunction : MonoBehaviour
                 // stops it.
                 if (GetComponent<SpriteRenderer>().color.a <= 1)
                 {
-                    LipsticckShine();
+                    LipstickShine();
                 }
             }
         }
@@ -38,7 +38,7 @@ public class lipsFunction : MonoBehaviour
         }
     }
 
-    void LipsticckShine()
+    void LipstickShine()
     {
         // Adds 0.1 alpha per frame, so from 0 it nears full in about ten frames at any frame rate.
         GetComponent<SpriteRenderer>().color += new Color(0, 0, 0, 0.1f);

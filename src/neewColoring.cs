@@ -12,7 +12,7 @@ public class neewColoring : MonoBehaviour
 {
 	/// <summary>
 	/// APPEAR copies source pixels or a flat colour through the brush. DISAPPEAR only sets alpha to
-	/// newAlphaVelue.
+	/// newAlphaValue.
 	/// </summary>
 	public enum ACTION { APPEAR, DISAPPEAR }
 	public ACTION action = ACTION.DISAPPEAR;
@@ -43,7 +43,7 @@ public class neewColoring : MonoBehaviour
 
     Vector2 touchPos;
 
-    float newAlphaVelue;
+    float newAlphaValue;
 
     Texture2D nugTexture;    
 
@@ -57,7 +57,7 @@ public class neewColoring : MonoBehaviour
 
     Vector3 lastTouchMovePosition;
 
-    Color maskCOlor;
+    Color maskedPixel;
 
     bool started;
 
@@ -107,10 +107,10 @@ public class neewColoring : MonoBehaviour
         switch (action)
 		{
 			case ACTION.APPEAR:
-				newAlphaVelue = 1;
+				newAlphaValue = 1;
 				break;
 			case ACTION.DISAPPEAR:
-				newAlphaVelue = 0;
+				newAlphaValue = 0;
 				break;
 
 		}
@@ -449,9 +449,9 @@ public class neewColoring : MonoBehaviour
                                 }
 
                                 // Skips the write when the pixel already has the target alpha.
-                                if (colorPixel.a != newAlphaVelue)
+                                if (colorPixel.a != newAlphaValue)
                                 {
-                                    colorPixel.a = newAlphaVelue;
+                                    colorPixel.a = newAlphaValue;
                                     maskedSpriteTexture.SetPixel(Mathf.CeilToInt(s.x), Mathf.CeilToInt(s.y), colorPixel);
                                 }
                             }
@@ -492,7 +492,7 @@ public class neewColoring : MonoBehaviour
                             if (!isMaskColor)
                             {
                                 colorPixel = originalSpriteTexture.GetPixel(Mathf.CeilToInt(s.x), Mathf.CeilToInt(s.y));
-                                maskCOlor = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(s.x), Mathf.CeilToInt(s.y));                                
+                                maskedPixel = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(s.x), Mathf.CeilToInt(s.y));                                
                             }
                             else
                             {
@@ -527,8 +527,8 @@ public class neewColoring : MonoBehaviour
                                 colorPixel = maskColor;
                             }
 
-                            if (colorPixel.a != newAlphaVelue) {
-                                colorPixel.a = newAlphaVelue;
+                            if (colorPixel.a != newAlphaValue) {
+                                colorPixel.a = newAlphaValue;
                                 maskedSpriteTexture.SetPixel(Mathf.CeilToInt(s.x), Mathf.CeilToInt(s.y), colorPixel);
                             }
                         }

@@ -38,11 +38,11 @@ public class newColoring : MonoBehaviour
 	Sprite originalSprite;
 	Texture2D maskedSpriteTexture;
 	Color colorPixel;
-	Color maskCOlor;
+	Color maskedPixel;
 	Vector2 rectPositionMin;
 	Color spritecolor;
 	public static bool matchingDone = false;
-	float newAlphaVelue;
+	float newAlphaValue;
 	Texture2D nugTexture;
 	[HideInInspector] public Sprite tempSprite;
 	Vector3 lastTouchMovePosition;
@@ -91,10 +91,10 @@ public class newColoring : MonoBehaviour
 		switch (action)
 		{
 			case ACTION.APPEAR:
-				newAlphaVelue = 1f;
+				newAlphaValue = 1f;
 				break;
 			case ACTION.DISAPPEAR:
-				newAlphaVelue = 0f;
+				newAlphaValue = 0f;
 				break;
 		}
 	}
@@ -220,7 +220,7 @@ public class newColoring : MonoBehaviour
 				// xDelta can be 0 here, giving an infinite gradient; the branch below checks
 				// xDelta before the gradient is used.
 				float gradient = yDelta / xDelta;
-				float yIntercapt = nibScreenPosition.y - gradient * nibScreenPosition.x;
+				float yIntercept = nibScreenPosition.y - gradient * nibScreenPosition.x;
 
 				// Vertical stroke: step along y with x fixed.
 				if (xDelta == 0.0f)
@@ -268,7 +268,7 @@ public class newColoring : MonoBehaviour
 					// With stepSize 1 and x from 10 to 20, ten dabs are painted at x = 11..20.
 					for (int x = (int)xCurrent + stepSize; x <= (int)xFinish; x += stepSize)
 					{
-						y = (gradient * x) + yIntercapt;
+						y = (gradient * x) + yIntercept;
 						PaintIt(new Vector2(x, y));
 					}
 				}
@@ -327,7 +327,7 @@ public class newColoring : MonoBehaviour
 							if (!isMaskColor)
 							{
 								colorPixel = originalSpriteTexture.GetPixel(Mathf.CeilToInt(pixelPoint2.x), Mathf.CeilToInt(pixelPoint2.y));
-								maskCOlor = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(pixelPoint2.x), Mathf.CeilToInt(pixelPoint2.y));
+								maskedPixel = maskedSpriteTexture.GetPixel(Mathf.CeilToInt(pixelPoint2.x), Mathf.CeilToInt(pixelPoint2.y));
 							}
 							else
 							{
@@ -359,10 +359,10 @@ public class newColoring : MonoBehaviour
 							{
 								colorPixel = maskColor;
 							}
-							if (colorPixel.a != newAlphaVelue)
+							if (colorPixel.a != newAlphaValue)
 							{
 
-								colorPixel.a = newAlphaVelue;
+								colorPixel.a = newAlphaValue;
 
 								maskedSpriteTexture.SetPixel(Mathf.CeilToInt(pixelPoint2.x), Mathf.CeilToInt(pixelPoint2.y), colorPixel);
 							}
@@ -442,7 +442,7 @@ public class newColoring : MonoBehaviour
 				// area again.
 				if (isRemover_temporary && coloringType == SERVICE_TYPE.PIXEL_COLORING)
 				{
-					pixels = getPixerArray_ChangeAlpha(originalSpriteTexture, pX_Out, pY_Out, pixelEndX, pixelEndY, 0.0f);
+					pixels = getPixelArray_ChangeAlpha(originalSpriteTexture, pX_Out, pY_Out, pixelEndX, pixelEndY, 0.0f);
 				}
 				else if (coloringType == SERVICE_TYPE.PIXEL_COLORING)
 				{
@@ -452,7 +452,7 @@ public class newColoring : MonoBehaviour
 
 					// Where the nib is transparent, the current masked pixels are kept; elsewhere
 					// the original picture shows through.
-					pixels = getPixerArray_BrushSourceArea(pixels, nibPixels, targetPixels_maskedSpriteTexture);
+					pixels = getPixelArray_BrushSourceArea(pixels, nibPixels, targetPixels_maskedSpriteTexture);
 				}
 				// In this branch nothing calls Apply; the drag path calls it once per segment.
 				maskedSpriteTexture.SetPixels(pX_Out, pY_Out, pixelEndX, pixelEndY, pixels); //set color
@@ -478,10 +478,10 @@ public class newColoring : MonoBehaviour
 								colorPixel = maskColor;
 							}
 							// Skips pixels already at the target alpha, saving SetPixel calls.
-							if (colorPixel.a != newAlphaVelue)
+							if (colorPixel.a != newAlphaValue)
 							{
 
-								colorPixel.a = newAlphaVelue;
+								colorPixel.a = newAlphaValue;
 
 								maskedSpriteTexture.SetPixel(Mathf.CeilToInt(pixelPoint2.x), Mathf.CeilToInt(pixelPoint2.y), colorPixel);
 							}
@@ -494,9 +494,9 @@ public class newColoring : MonoBehaviour
 		}
 	}
 
-	Color[] getPixerArray_ChangeAlpha(Texture2D textrue2D, int startX, int startY, int pWidth, int pHeight, float alpha)
+	Color[] getPixelArray_ChangeAlpha(Texture2D texture2D, int startX, int startY, int pWidth, int pHeight, float alpha)
 	{
-		Color[] targetPixels = textrue2D.GetPixels(startX, startY, pWidth, pHeight);
+		Color[] targetPixels = texture2D.GetPixels(startX, startY, pWidth, pHeight);
 
 		for (int j = 0; j < targetPixels.Length; j++)
 		{
@@ -506,9 +506,9 @@ public class newColoring : MonoBehaviour
 		return targetPixels;
 	}
 
-	Color[] getPixerArray_ChangeColor(Texture2D textrue2D, int startX, int startY, int pWidth, int pHeight, float alpha)
+	Color[] getPixelArray_ChangeColor(Texture2D texture2D, int startX, int startY, int pWidth, int pHeight, float alpha)
 	{
-		Color[] targetPixels = textrue2D.GetPixels(startX, startY, pWidth, pHeight);
+		Color[] targetPixels = texture2D.GetPixels(startX, startY, pWidth, pHeight);
 		for (int j = 0; j < targetPixels.Length; j++)
 		{
 			targetPixels[j] = color;
@@ -523,16 +523,16 @@ public class newColoring : MonoBehaviour
 	/// All three arrays must be the same length and cover the same rectangle, since index j pairs
 	/// them.
 	/// </summary>
-	Color[] getPixerArray_BrushSourceArea(Color[] pixels_TargetTextrue, Color[] pixels_nibTexture, Color[] pixels_sourceTexture)
+	Color[] getPixelArray_BrushSourceArea(Color[] pixels_TargetTexture, Color[] pixels_nibTexture, Color[] pixels_sourceTexture)
 	{
-		for (int j = 0; j < pixels_TargetTextrue.Length; j++)
+		for (int j = 0; j < pixels_TargetTexture.Length; j++)
 		{
 			if (pixels_nibTexture[j].a == 0)
 			{
-				pixels_TargetTextrue[j] = pixels_sourceTexture[j];
+				pixels_TargetTexture[j] = pixels_sourceTexture[j];
 			}
 		}
-		return pixels_TargetTextrue;
+		return pixels_TargetTexture;
 	}
 
 

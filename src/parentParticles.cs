@@ -7,9 +7,9 @@ public class parentParticles : MonoBehaviour
     void Start()
     {
         // Picks a random fleeks material every changeTiming seconds, starting immediately.
-        InvokeRepeating("ChnageMaterial", 0, changeTiming);
+        InvokeRepeating("ChangeMaterial", 0, changeTiming);
     }
-    void ChnageMaterial()
+    void ChangeMaterial()
     {
         GetComponent<ParticleSystem>().GetComponent<Renderer>().material = fleeks[Random.Range(0, fleeks.Length)];
     }

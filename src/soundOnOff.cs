@@ -7,8 +7,8 @@ public class soundOnOff : MonoBehaviour {
 	public static bool calledOnce;
 	// Use this for initialization
 	void Start () {
-		// FUn runs 0.2 s after Start. Until then soundObj is whatever the inspector set.
-		Invoke("FUn",0.2f);
+		// ApplyMusicSetting runs 0.2 s after Start. Until then soundObj is whatever the inspector set.
+		Invoke("ApplyMusicSetting",0.2f);
 	}
 
 
@@ -16,7 +16,7 @@ public class soundOnOff : MonoBehaviour {
 	/// Applies the stored AppController.isMusic to the shared music source and the icon. Its value
 	/// is left unchanged.
 	/// </summary>
-	void FUn()
+	void ApplyMusicSetting()
 	{
 			soundObj = mainMenuSound.instance.gameObject;
 			if (!AppController.isMusic)
