@@ -39,12 +39,11 @@ public class AppearDisappearSpirite : MonoBehaviour
     {
         pixelCount = 0;
         CreateDummySprite();
-        Vector3 test = Camera.main.WorldToScreenPoint(transform.position);
-        Vector2 screenPOs = new Vector2(test.x, test.y);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
         // Screen position of the sprite's lower-left corner: its centre minus half the texture
         // size, scaled from reference units to screen pixels. It is computed once here, from the
         // position at Awake.
-        rectPositionMin = new Vector2(screenPOs.x - AppController.getMWidth(maskedSpriteTexture.width)/2, screenPOs.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
+        rectPositionMin = new Vector2(screenPos.x - AppController.getMWidth(maskedSpriteTexture.width)/2, screenPos.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
 
         // Target alpha for erased pixels. Only the DISAPPEAR branch of EatIt reads it.
         switch (action)
@@ -62,12 +61,9 @@ public class AppearDisappearSpirite : MonoBehaviour
     /// </summary>
     private void Alphareading()
     {
-        int pixelNumber = maskedSpriteTexture.width * maskedSpriteTexture.height;
-        Color[] alphaPixel = new Color[pixelNumber];
-        Color[] maskAlpha = maskedSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
         // Both textures have the same size, because the masked copy was created from the
         // original's width and height.
-        alphaPixel = originalSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
+        Color[] alphaPixel = originalSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
         for (int i = 0; i < alphaPixel.Length; i++)
         {
             alphaPixel[i].a = 0;

@@ -214,7 +214,7 @@ public class CrossPromotion : MonoBehaviour
 
                 foreach (AudioSource audioS in allAudioSources)
                 {
-                    audioS.GetComponent<AudioSource>().volume = 0;
+                    audioS.volume = 0;
                 }
                 InterstitialShowed = true;
                 GoogleMobileAdsDemoScript.adMob.HideAdmobBanner();
@@ -258,7 +258,7 @@ public class CrossPromotion : MonoBehaviour
 
         foreach (AudioSource audioS in allAudioSources)
         {
-            audioS.GetComponent<AudioSource>().volume = 1;
+            audioS.volume = 1;
         }
         Camera.main.GetComponent<AudioListener>().enabled = true;
 
@@ -300,7 +300,7 @@ public class CrossPromotion : MonoBehaviour
 
         foreach (AudioSource audioS in allAudioSources)
         {
-            audioS.GetComponent<AudioSource>().volume = 1;
+            audioS.volume = 1;
         }
 
 

@@ -99,9 +99,7 @@ public class neewColoring : MonoBehaviour
 		// seen.
 		Vector3 rectPosition = Camera.main.WorldToScreenPoint(transform.position);
 
-		Vector2 rectPosition1 = new Vector2(rectPosition.x, rectPosition.y);
-
-		rectPositionMin = new Vector2(rectPosition1.x - AppController.getMWidth(maskedSpriteTexture.width) / 2, rectPosition1.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
+		rectPositionMin = new Vector2(rectPosition.x - AppController.getMWidth(maskedSpriteTexture.width) / 2, rectPosition.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
 
 
         switch (action)
@@ -122,12 +120,7 @@ public class neewColoring : MonoBehaviour
     /// </summary>
     void Alphareading()
     {
-        int TotalCount = maskedSpriteTexture.width * maskedSpriteTexture.height;
-
-        Color[] TotalColor = new Color[TotalCount];
-
-        Color[] TQ = maskedSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
-        TotalColor = originalSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
+        Color[] TotalColor = originalSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
         for (int i = 0; i < TotalColor.Length; i++)
         {
             TotalColor[i].a = 0;
@@ -217,13 +210,12 @@ public class neewColoring : MonoBehaviour
                                 PaintIt(new Vector2(x, y));
                                 print("Mouse Position :: " + Input.mousePosition);
 
-                                float newX = x;
                                 // Starts one step past the point stamped above. The far endpoint
                                 // is stamped only if it falls on a step: with y 10, eY 14 and step
                                 // 3, rows 10 and 13 are stamped.
                                 for (int y1 = (int)y + stepSize; y1 <= (int)eY; y1 += stepSize)
                                 {
-                                    PaintIt(new Vector2(newX, y1));
+                                    PaintIt(new Vector2(x, y1));
                                 }
                             }
                             else if (m > -1 && m < 1)
@@ -313,10 +305,7 @@ public class neewColoring : MonoBehaviour
                 // Requires an AudioSource on the object.
                 if (detected)
                 {
-                    if (detected)
-                    {
-                        GetComponent<AudioSource>().Stop();
-                    }
+                    GetComponent<AudioSource>().Stop();
                     started = false;
                     detected = false;
                 }

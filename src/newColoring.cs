@@ -81,8 +81,7 @@ public class newColoring : MonoBehaviour
 		}
 		CreateDummySprite();
 		//2d logic view
-		Vector3 temppos = Camera.main.WorldToScreenPoint(transform.position);
-		Vector2 startPos = new Vector2(temppos.x, temppos.y);
+		Vector3 startPos = Camera.main.WorldToScreenPoint(transform.position);
 		// Screen-space lower-left corner of the sprite, from its centre minus half its scaled
 		// size; brush positions are measured from this corner.
 		rectPositionMin = new Vector2(startPos.x - AppController.getMWidth(maskedSpriteTexture.width) / 2, startPos.y - AppController.getMHeight(maskedSpriteTexture.height) / 2);
@@ -104,13 +103,10 @@ public class newColoring : MonoBehaviour
 	/// </summary>
 	void Alphareading()					//清除圖片
 	{
-		int pixelsCount = maskedSpriteTexture.width * maskedSpriteTexture.height;
-		Color[] pixels = new Color[pixelsCount];
-		Color[] colorRevert = maskedSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 
 		// Reads a rectangle the size of the masked texture, so originalSpriteTexture must be
 		// readable and at least that large.
-		pixels = originalSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
+		Color[] pixels = originalSpriteTexture.GetPixels(0, 0, maskedSpriteTexture.width, maskedSpriteTexture.height);
 
 
 		for (int i = 0; i < pixels.Length; i++)
@@ -240,12 +236,11 @@ public class newColoring : MonoBehaviour
 					}
 
 					PaintIt(new Vector2(xCurrent, yCurrent));
-					float x = xCurrent;
 					// Starts one step past the first point because that point was painted just
 					// above.
 					for (int y = (int)yCurrent + stepSize; y <= (int)yFinish; y += stepSize)
 					{
-						PaintIt(new Vector2(x, y));
+						PaintIt(new Vector2(xCurrent, y));
 					}
 
 				}
@@ -407,11 +402,8 @@ public class newColoring : MonoBehaviour
 				var X1 = AppController.getRWidth(pixelUV2.x) - brushTexture.width / 2;
 				var Y1 = AppController.getRHeight(pixelUV2.y) - brushTexture.height / 2;
 
-				var pixelPointStart = new Vector2(Mathf.RoundToInt(X1), Mathf.RoundToInt(Y1));
-
-
-				int pX = (int)pixelPointStart.x;
-				int pY = (int)pixelPointStart.y;
+				int pX = Mathf.RoundToInt(X1);
+				int pY = Mathf.RoundToInt(Y1);
 				int p1X = pX + brushTexture.width;
 				int p1Y = pY + brushTexture.height;
 

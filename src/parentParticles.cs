@@ -11,6 +11,6 @@ public class parentParticles : MonoBehaviour
     }
     void ChangeMaterial()
     {
-        GetComponent<ParticleSystem>().GetComponent<Renderer>().material = fleeks[Random.Range(0, fleeks.Length)];
+        GetComponent<Renderer>().material = fleeks[Random.Range(0, fleeks.Length)];
     }
 }

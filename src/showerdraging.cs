@@ -100,7 +100,7 @@ public class showerdraging : MonoBehaviour {
 			t += Time.deltaTime*3f;
 			if (t <= 1f) {
 
-				transform.position = new Vector3 (Mathf.Lerp (transform.position.x, initialPosition.x, t / 1f), Mathf.Lerp (transform.position.y, initialPosition.y, t / 1f),0);
+				transform.position = new Vector3 (Mathf.Lerp (transform.position.x, initialPosition.x, t), Mathf.Lerp (transform.position.y, initialPosition.y, t),0);
 			} else {
 
 
