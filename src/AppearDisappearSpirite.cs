@@ -10,7 +10,7 @@ public class AppearDisappearSpirite : MonoBehaviour
     public ACTION action = ACTION.DISAPPEAR;
 
     /// <summary>
-    /// WORK on
+    /// Whether a press or a drag edits the sprite.
     /// </summary>
     public WORK_ON workOn;
 

@@ -40,8 +40,8 @@ public class eyelashesWork : MonoBehaviour {
 
 
 
-					// Turns painting off on the lash with this nib as the argument; the painting
-					// itself is done in newColoring.
+					// Turns painting on for the lash, not as a remover, with this nib as the brush;
+					// the painting itself is done in newColoring.
 					eyeLash.GetComponent<newColoring>().setPaintServicesOn(false,nib);
 					panel.GetComponent<ScrollRect>().enabled = false;
 					GetComponent<SpriteRenderer>().sprite= nonShadowObj;
